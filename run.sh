@@ -35,6 +35,7 @@ mkdir -p .run
 fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 > .run/mono.log 2>&1 &
 nginx -p "$PWD/" -c "$PWD/nginx.conf" &
 trap 'kill $(jobs -p) 2>/dev/null; wait' EXIT
+trap 'exit 130' INT TERM
 for i in $(seq 60); do
   curl -sf -o /dev/null http://127.0.0.1:8080/frmLogin.aspx && break
   sleep 1
