@@ -116,9 +116,8 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                         }
                         clsFunction objFunction = new clsFunction();
                         DateTime d = DateTime.Now;
-                        // This is a 12-hour clock with no AM/PM marker. For example, 14:05 is
-                        // written as "02:05".
-                        string CurrentDate = d.ToString("MM/dd/yy hh:mm");
+                        // This is a 24-hour clock. For example, 14:05 is written as "14:05".
+                        string CurrentDate = d.ToString("MM/dd/yy HH:mm");
                         objFunction.Insert_AuditData(Convert.ToInt32(Session["UserId"]),
                         CurrentDate,
                         Convert.ToInt32(clsFunction.eActionCategory.ParameterDeleted), newParaID, stroperation, Convert.ToInt32(clsFunction.eActionComment.ParameterDeleted),
@@ -842,7 +841,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     }
                     clsFunction objFunction = new clsFunction();
                     DateTime d = DateTime.Now;
-                    string CurrentDate = d.ToString("MM/dd/yy hh:mm");
+                    string CurrentDate = d.ToString("MM/dd/yy HH:mm");
                     objFunction.Insert_AuditData(Convert.ToInt32(Session["UserId"]),
                     CurrentDate,
                    Convert.ToInt32(clsFunction.eActionCategory.ParameterAdded), newParaID, stroperation, Convert.ToInt32(clsFunction.eActionComment.ParameterAdded),
@@ -962,7 +961,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     }
                     clsFunction objFunction = new clsFunction();
                     DateTime d = DateTime.Now;
-                    string CurrentDate = d.ToString("MM/dd/yy hh:mm");
+                    string CurrentDate = d.ToString("MM/dd/yy HH:mm");
                     objFunction.Insert_AuditData(Convert.ToInt32(Session["UserId"]),
                     CurrentDate,
                    Convert.ToInt32(clsFunction.eActionCategory.ParameterUpdated), newParaID, stroperation, Convert.ToInt32(clsFunction.eActionComment.ParameterUpdated),

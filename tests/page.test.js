@@ -47,6 +47,9 @@ const rowOf = (page, name) => page.locator('#gdvParas tr', { has: page.getByRole
 const sql = (query) => execFileSync('mysql', ['-N', '-B', 'labdb', '-e', query]).toString().trim();
 const audit = (category) => sql(`SELECT UserId, ActionCategory, RecordId, TableName, ActionComment, Status, ActionDate
   FROM tbAuditData WHERE ActionCategory = ${category} ORDER BY AuditID`).split('\n').map((l) => l.split('\t'));
+const two = (n) => String(n).padStart(2, '0');
+const stamp = (d) => `${two(d.getMonth() + 1)}/${two(d.getDate())}/${two(d.getFullYear() % 100)} ${two(d.getHours())}:${two(d.getMinutes())}`;
+const selected = (page) => page.$$eval('#pnlUpdatePara select', (s) => s.map((e) => e.options[e.selectedIndex].text));
 const paraId = (name) => sql(`SELECT ParaID FROM tbTestParaMaster WHERE ParaNm = '${name}'`);
 
 const firstPage = ['S. Typhi H', 'S. Typhi O', 'Uric Acid', 'Creatinine', 'Urea', 'Bilirubin', 'SGPT', 'SGOT', 'ESR', 'Platelets'];
@@ -125,6 +128,7 @@ test('add: saves a new parameter with its audit row, refuses a duplicate, needs 
     await page.check('#rdbtnDefaultYes');
   };
   await fill();
+  const savedAt = new Date();
   await postback(page, () => page.click('#btnSavePara'));
   assert.deepEqual(page.alerts, ['Record Saved Successfully.']);
   assert.equal(await page.isVisible('#pnlNewPara'), false);
@@ -133,7 +137,7 @@ test('add: saves a new parameter with its audit row, refuses a duplicate, needs 
   assert.equal(sql("SELECT ParaDescription, SetAsDefault FROM tbTestParaMaster WHERE ParaNm = 'CRP'"), 'Latex agglutination\t1');
   const [row] = audit(1);
   assert.deepEqual(row.slice(0, 6), ['42', '1', paraId('CRP'), 'tbTestParaMaster', '1', 'Received']);
-  assert.match(row[6], /^\d\d\/\d\d\/\d\d \d\d:\d\d$/);
+  assert.ok([stamp(savedAt), stamp(new Date())].includes(row[6]), row[6]);
 
   await page.click('#btnAddPara');
   await fill();
