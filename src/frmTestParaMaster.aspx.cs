@@ -466,6 +466,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             dbobj.dbManager.AddParameters(8, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(9, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
             ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestTypeMaster");
+            dbobj.dbManager.Dispose();
 
 
             if (ds.Tables.Count > 0)
@@ -529,6 +530,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             dbobj.dbManager.AddParameters(8, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(9, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
             ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestTypeMaster");
+            dbobj.dbManager.Dispose();
 
             if (ds.Tables.Count > 0)
             {
@@ -580,6 +582,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             dbobj.dbManager.AddParameters(8, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(9, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
             ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestTypeMaster");
+            dbobj.dbManager.Dispose();
 
             if (ds.Tables.Count > 0)
             {
@@ -997,8 +1000,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
 
     /// <summary>
     /// Fills the unit radio lists for both the add and edit panels from sp_tbUnitMaster with flag
-    /// 2. This method has no try/catch or Dispose, so a database error here propagates out of
-    /// Page_Load.
+    /// 2. This method has no try/catch, so a database error here propagates out of Page_Load.
     /// </summary>
     public void BindAddUnit()
     {
@@ -1015,6 +1017,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
         dbobj.dbManager.AddParameters(5, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
         dbobj.dbManager.AddParameters(6, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
         dsUnit = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbUnitMaster");
+        dbobj.dbManager.Dispose();
 
         if (dsUnit.Tables.Count > 0)
         {
@@ -1054,6 +1057,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
         dbobj.dbManager.AddParameters(4, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
         dbobj.dbManager.AddParameters(5, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
         dsdatatype = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbDataType");
+        dbobj.dbManager.Dispose();
 
         if (dsdatatype.Tables.Count > 0)
         {
