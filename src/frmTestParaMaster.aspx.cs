@@ -214,6 +214,9 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     // Setting SelectedValue to a value the dropdown does not contain throws. That
                     // exception ends the copy at this field, and the catch below hides it.
                     ddledittestcategory.SelectedValue = Convert.ToString(ds.Tables[0].Rows[0]["TestCatID"]);
+                    // An earlier category change may have narrowed the type list to another
+                    // category, so it is refilled with this category's types first.
+                    ddledittestcategory_SelectedIndexChanged(ddledittestcategory, EventArgs.Empty);
                     ddledittesttype.SelectedValue = Convert.ToString(ds.Tables[0].Rows[0]["TestTypeID"]).Trim();
                     txtUpdatePara.Text = Convert.ToString(ds.Tables[0].Rows[0]["ParaNm"]).Trim();
                     txtUpdateDesc.Text = Convert.ToString(ds.Tables[0].Rows[0]["ParaDescription"]).Trim();
@@ -223,6 +226,10 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     if (Convert.ToString(ds.Tables[0].Rows[0]["Unit"]) != "0")
                     {
                         rblEditUnit.SelectedValue = Convert.ToString(ds.Tables[0].Rows[0]["Unit"]);
+                    }
+                    else
+                    {
+                        rblEditUnit.ClearSelection();
                     }
 
                     if (Convert.ToString(ds.Tables[0].Rows[0]["ParaDataType"]) != "")

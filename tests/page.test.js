@@ -159,13 +159,23 @@ test('view and update: the popup shows the parameter, and the update is saved an
   const page = await signIn();
   await postback(page, () => page.click('#gdvParas a:text-is("ESR")'));
   assert.ok(await page.isVisible('#pnlUpdatePara'));
-  assert.deepEqual(await page.$$eval('#pnlUpdatePara select', (s) => s.map((e) => e.options[e.selectedIndex].text)),
-    ['Haematology', 'ESR', 'Numeric']);
+  assert.deepEqual(await selected(page), ['Haematology', 'ESR', 'Numeric']);
   assert.equal(await page.inputValue('#txtUpdatePara'), 'ESR');
   assert.equal(await page.inputValue('#txtupdateParaNomenclature'), 'Erythrocyte sedimentation rate');
   assert.equal(await page.inputValue('#txtUpdateDesc'), 'Westergren method');
   assert.ok(await page.isChecked('#rblEditUnit input[value="4"]'));
   assert.ok(await page.isChecked('#rdbtneditDefaultYes'));
+
+  // After the type list was narrowed to another category, a parameter without a unit shows its
+  // own type and no unit.
+  await postback(page, () => page.selectOption('#ddledittestcategory', { label: 'Serology' }));
+  await page.click('#btnUpdateCancel');
+  await postback(page, () => page.click('#gdvParas a:text-is("SGOT")'));
+  assert.deepEqual(await selected(page), ['Biochemistry', 'LFT', 'Numeric']);
+  assert.equal(await page.inputValue('#txtUpdatePara'), 'SGOT');
+  assert.equal(await page.locator('#rblEditUnit input:checked').count(), 0);
+  await page.click('#btnUpdateCancel');
+  await postback(page, () => page.click('#gdvParas a:text-is("ESR")'));
 
   await postback(page, () => page.selectOption('#ddledittestcategory', { label: 'Biochemistry' }));
   assert.deepEqual(await options(page, 'ddledittesttype'), ['Select', 'KFT', 'LFT']);
