@@ -840,7 +840,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     {
 
                         // OutParaID is converted with Convert.ToInt32. A non-numeric value throws,
-                        // and the empty catch below ends the save without an alert.
+                        // and the catch below ends the save with the "Record Not Saved." alert.
                         newParaID = Convert.ToInt32(Convert.ToString(dbobj.dbManager.Parameters[10].Value.ToString().Trim()));
                     }
 
@@ -879,23 +879,26 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                 btnSavePara.Style.Add("Display", "");
             }
 
-        }
-        catch (Exception ex)
-        { }
-        finally
-        {
-            // The text boxes are cleared even if the save failed or was skipped because no type
-            // was chosen, so the user's input is lost.
+            // The text boxes are cleared even if the save was skipped because no type was chosen.
             txtPara.Text = string.Empty;
             txtDescription.Text = string.Empty;
             txtParaNomenclature.Text = "";
+        }
+        catch (Exception ex)
+        {
+            // The entered text stays in the open popup, so the user can correct it and save again.
+            ScriptManager.RegisterStartupScript(Page, typeof(Page), "UserMessage", "<script language=\"javascript\">alert('Record Not Saved. '); </script>", false);
+        }
+        finally
+        {
+            dbobj.dbManager.Dispose();
         }
     }
 
 
     /// <summary>
     /// Updates the parameter whose id was stored in view state by the View command. If that id is
-    /// empty, Convert.ToInt32 gives 0.
+    /// empty, Convert.ToInt32 throws and the update is refused with a message.
     /// </summary>
     private void fnUpdatepara()
     {
@@ -991,15 +994,19 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                 btnUpdatePara.Style.Add("Display", "");
             }
 
-        }
-        catch (Exception ex)
-        { }
-        finally
-        {
-            // The edit text boxes are cleared in every case, including a failed update.
+            // The edit text boxes are cleared unless the update threw.
             txtUpdatePara.Text = string.Empty;
             txtUpdateDesc.Text = string.Empty;
             txtupdateParaNomenclature.Text = string.Empty;
+        }
+        catch (Exception ex)
+        {
+            // The entered text stays in the open popup, so the user can correct it and try again.
+            ScriptManager.RegisterStartupScript(Page, typeof(Page), "UserMessage", "<script language=\"javascript\">alert('Record Not Updated. '); </script>", false);
+        }
+        finally
+        {
+            dbobj.dbManager.Dispose();
         }
     }
 

@@ -152,6 +152,14 @@ test('add: saves a new parameter with its audit row, refuses a duplicate, needs 
   assert.equal(page.alerts.length, 2);
   assert.equal(sql("SELECT COUNT(*) FROM tbTestParaMaster WHERE ParaNm = 'No type'"), '0');
   assert.equal(audit(1).length, 1);
+
+  // A save the database refuses (a name too long for its column) is reported, and the text stays.
+  await page.click('#btnAddPara');
+  await page.selectOption('#ddladdtesttype', { label: 'Widal' });
+  await page.fill('#txtPara', 'x'.repeat(101));
+  await postback(page, () => page.click('#btnSavePara'));
+  assert.deepEqual(page.alerts.slice(2), ['Record Not Saved.']);
+  assert.equal(await page.inputValue('#txtPara'), 'x'.repeat(101));
   await page.close();
 });
 
@@ -187,8 +195,14 @@ test('view and update: the popup shows the parameter, and the update is saved an
   await page.check('#rblEditUnit input[value="2"]');
   await page.selectOption('#ddleditdatatype', { label: 'Text' });
   await page.check('#rdbtneditDefaultNo');
+  // An update the database refuses (a name too long for its column) is reported, and the text stays.
+  await page.fill('#txtUpdatePara', 'x'.repeat(101));
   await postback(page, () => page.click('#btnUpdatePara'));
-  assert.deepEqual(page.alerts, ['Record Updated Successfully.']);
+  assert.deepEqual(page.alerts, ['Record Not Updated.']);
+  assert.equal(await page.inputValue('#txtUpdateDesc'), 'Wintrobe method');
+  await page.fill('#txtUpdatePara', 'ESR 1h');
+  await postback(page, () => page.click('#btnUpdatePara'));
+  assert.deepEqual(page.alerts, ['Record Not Updated.', 'Record Updated Successfully.']);
   assert.equal(await page.isVisible('#pnlUpdatePara'), false);
   assert.deepEqual((await rowOf(page, 'ESR 1h').locator('td').allInnerTexts()).slice(2),
     ['ESR 1h', 'ESR first hour', 'KFT', 'Biochemistry', 'mg/dL', 'Text']);
