@@ -283,6 +283,8 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             // than showing stale rows.
             gdvParas.DataSource = null;
             gdvParas.DataBind();
+            // The sort of this bind is kept for the next page change.
+            ViewState["sortExp"] = sortExp;
             DataSet ds = new DataSet();
             dbobj.dbManager.Open();
             dbobj.dbManager.CreateParameters(12);
@@ -359,7 +361,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            ScriptManager.RegisterStartupScript(Page, typeof(Page), "ListMessage", "<script language=\"javascript\">alert('The parameter list could not be loaded.'); </script>", false);
         }
         finally
         {
@@ -409,9 +411,9 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
     protected void gdvParas_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
         gdvParas.PageIndex = e.NewPageIndex;
-        // This passes an empty sort expression, so changing the page drops any column sort. The
-        // read of sortOrder still flips the stored direction.
-        BindParaList("", sortOrder);
+        // The page keeps the sort of the last bind. The stored direction is read without the
+        // sortOrder getter, so a page change does not flip it.
+        BindParaList(Convert.ToString(ViewState["sortExp"]), ViewState["sortOrder"].ToString());
     }
 
     protected void gdvParas_Sorting(object sender, GridViewSortEventArgs e)
@@ -458,6 +460,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
 
         if (ddltestcategory.SelectedIndex > 0)
         {
+            ddltesttype.Items.Clear();
             dbobj.dbManager.Open();
             // sp_tbTestTypeMaster takes ten parameters. Flag 6 with a TestCatID returns the types
             // for that category.
@@ -480,8 +483,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             {
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    // The old items are not cleared before this DataBind. The bind replaces them,
-                    // and then "Select" is added at index 0.
+                    // The bind fills the cleared list, and then "Select" is added at index 0.
                     ddltesttype.DataSource = ds.Tables[0];
                     ddltesttype.DataTextField = "TestTypeNm";
                     ddltesttype.DataValueField = "TestTypeId";
@@ -490,8 +492,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                 }
                 else
                 {
-                    // When the category has no types, "Select" is inserted without clearing the
-                    // list first, so any earlier items stay in place.
+                    // When the category has no types, only "Select" is left in the list.
                     ddltesttype.Items.Insert(0, "Select");
                 }
             }
