@@ -432,7 +432,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             {
                 // The row checkbox is looked up in cell 1, so the template column order in the
                 // markup must keep it there.
-                CheckBox chkAll = (e.Row.Cells[1].FindControl("Chk") as CheckBox);
+                CheckBox chkRow = (e.Row.Cells[1].FindControl("Chk") as CheckBox);
                 // The header row is created before any data row, so HeaderRow is already set when
                 // data rows reach this point.
                 CheckBox chkHdr = (gdvParas.HeaderRow.FindControl("ChkAll") as CheckBox);
@@ -440,7 +440,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                 // Wires each row checkbox to a client-side ChildClick function with the header
                 // checkbox's client id. ChildClick is expected to keep the select-all box in step
                 // with the rows.
-                chkAll.Attributes["onclick"] = string.Format("javascript:ChildClick(this,'{0}');", chkHdr.ClientID);
+                chkRow.Attributes["onclick"] = string.Format("javascript:ChildClick(this,'{0}');", chkHdr.ClientID);
             }
         }
     }
