@@ -12,7 +12,7 @@ using DataAccessLayer;
 
 public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
 {
-    private string stroperation = "";
+    private string strTableName = "";
     AccessDB dbobj = new AccessDB();
 
     protected void Page_Load(object sender, EventArgs e)
@@ -112,7 +112,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                         if (Convert.ToString(dbobj.dbManager.Parameters[11].Value.ToString().Trim()) != "")
                         {
 
-                            stroperation = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
+                            strTableName = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
                         }
                         clsFunction objFunction = new clsFunction();
                         DateTime d = DateTime.Now;
@@ -120,7 +120,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                         string CurrentDate = d.ToString("MM/dd/yy HH:mm");
                         objFunction.Insert_AuditData(Convert.ToInt32(Session["UserId"]),
                         CurrentDate,
-                        Convert.ToInt32(clsFunction.eActionCategory.ParameterDeleted), newParaID, stroperation, Convert.ToInt32(clsFunction.eActionComment.ParameterDeleted),
+                        Convert.ToInt32(clsFunction.eActionCategory.ParameterDeleted), newParaID, strTableName, Convert.ToInt32(clsFunction.eActionComment.ParameterDeleted),
                         "Received");
                     }
 
@@ -848,14 +848,14 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     if (Convert.ToString(dbobj.dbManager.Parameters[11].Value.ToString().Trim()) != "")
                     {
 
-                        stroperation = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
+                        strTableName = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
                     }
                     clsFunction objFunction = new clsFunction();
                     DateTime d = DateTime.Now;
                     string CurrentDate = d.ToString("MM/dd/yy HH:mm");
                     objFunction.Insert_AuditData(Convert.ToInt32(Session["UserId"]),
                     CurrentDate,
-                   Convert.ToInt32(clsFunction.eActionCategory.ParameterAdded), newParaID, stroperation, Convert.ToInt32(clsFunction.eActionComment.ParameterAdded),
+                   Convert.ToInt32(clsFunction.eActionCategory.ParameterAdded), newParaID, strTableName, Convert.ToInt32(clsFunction.eActionComment.ParameterAdded),
                    "Received");
 
                     // Both panels are hidden through inline style, so they stay hidden after the
@@ -971,14 +971,14 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     if (Convert.ToString(dbobj.dbManager.Parameters[11].Value.ToString().Trim()) != "")
                     {
 
-                        stroperation = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
+                        strTableName = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
                     }
                     clsFunction objFunction = new clsFunction();
                     DateTime d = DateTime.Now;
                     string CurrentDate = d.ToString("MM/dd/yy HH:mm");
                     objFunction.Insert_AuditData(Convert.ToInt32(Session["UserId"]),
                     CurrentDate,
-                   Convert.ToInt32(clsFunction.eActionCategory.ParameterUpdated), newParaID, stroperation, Convert.ToInt32(clsFunction.eActionComment.ParameterUpdated),
+                   Convert.ToInt32(clsFunction.eActionCategory.ParameterUpdated), newParaID, strTableName, Convert.ToInt32(clsFunction.eActionComment.ParameterUpdated),
                    "Received");
 
                     // The stored id is cleared before rebinding. BindParaList also clears it.
