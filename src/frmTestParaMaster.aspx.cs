@@ -100,16 +100,16 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     if (dbobj.dbManager.Parameters[9].Value.ToString().Trim() == "0")
                     {
 
-                        if (Convert.ToString(dbobj.dbManager.Parameters[10].Value.ToString().Trim()) != "")
+                        if (dbobj.dbManager.Parameters[10].Value.ToString().Trim() != "")
                         {
 
                             // newParaID is a field, not a local. If the procedure returns an empty
                             // id, the audit row reuses whatever value an earlier call in this
                             // request left there.
-                            newParaID = Convert.ToInt32(Convert.ToString(dbobj.dbManager.Parameters[10].Value.ToString().Trim()));
+                            newParaID = Convert.ToInt32(dbobj.dbManager.Parameters[10].Value.ToString().Trim());
                         }
 
-                        if (Convert.ToString(dbobj.dbManager.Parameters[11].Value.ToString().Trim()) != "")
+                        if (dbobj.dbManager.Parameters[11].Value.ToString().Trim() != "")
                         {
 
                             strTableName = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
@@ -395,7 +395,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
 
     protected void gdvParas_RowCommand(object sender, GridViewCommandEventArgs e)
     {
-        if (e.CommandName.ToString().Trim() == "View")
+        if (e.CommandName.Trim() == "View")
         {
             // CommandArgument holds the parameter id. It is stored in view state so the later
             // update postback knows which row to change.
@@ -789,7 +789,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
         }
         try
         {
-            if (ddladdtesttype.SelectedValue.ToString() != "Select")
+            if (ddladdtesttype.SelectedValue != "Select")
             {
                 // An empty unit selection takes the second branch, which sends a Unit of 0.
                 if (rblAddUnit.SelectedValue != string.Empty)
@@ -803,7 +803,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     dbobj.dbManager.AddParameters(4, "@ParaDescription", txtDescription.Text, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(5, "@TestTypeID", Convert.ToInt32(ddladdtesttype.SelectedValue), ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(6, "@Unit", Convert.ToInt32(rblAddUnit.SelectedValue), ParameterDirection.Input);
-                    dbobj.dbManager.AddParameters(7, "@ParaDataType", Convert.ToString(ddladddatatype.SelectedValue), ParameterDirection.Input);
+                    dbobj.dbManager.AddParameters(7, "@ParaDataType", ddladddatatype.SelectedValue, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(8, "@SetAsDefault", Default, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(9, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
                     dbobj.dbManager.AddParameters(10, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
@@ -820,8 +820,8 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     dbobj.dbManager.AddParameters(3, "@ParaNomenclature", txtParaNomenclature.Text, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(4, "@ParaDescription", txtDescription.Text, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(5, "@TestTypeID", Convert.ToInt32(ddladdtesttype.SelectedValue), ParameterDirection.Input);
-                    dbobj.dbManager.AddParameters(6, "@Unit", Convert.ToInt32(0), ParameterDirection.Input);
-                    dbobj.dbManager.AddParameters(7, "@ParaDataType", Convert.ToString(ddladddatatype.SelectedValue), ParameterDirection.Input);
+                    dbobj.dbManager.AddParameters(6, "@Unit", 0, ParameterDirection.Input);
+                    dbobj.dbManager.AddParameters(7, "@ParaDataType", ddladddatatype.SelectedValue, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(8, "@SetAsDefault", Default, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(9, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
                     dbobj.dbManager.AddParameters(10, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
@@ -837,15 +837,15 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                 if (dbobj.dbManager.Parameters[9].Value.ToString().Trim() == "1")
                 {
 
-                    if (Convert.ToString(dbobj.dbManager.Parameters[10].Value.ToString().Trim()) != "")
+                    if (dbobj.dbManager.Parameters[10].Value.ToString().Trim() != "")
                     {
 
                         // OutParaID is converted with Convert.ToInt32. A non-numeric value throws,
                         // and the catch below ends the save with the "Record Not Saved." alert.
-                        newParaID = Convert.ToInt32(Convert.ToString(dbobj.dbManager.Parameters[10].Value.ToString().Trim()));
+                        newParaID = Convert.ToInt32(dbobj.dbManager.Parameters[10].Value.ToString().Trim());
                     }
 
-                    if (Convert.ToString(dbobj.dbManager.Parameters[11].Value.ToString().Trim()) != "")
+                    if (dbobj.dbManager.Parameters[11].Value.ToString().Trim() != "")
                     {
 
                         strTableName = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
@@ -915,7 +915,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
 
         try
         {
-            if (ddledittesttype.SelectedValue.ToString() != "Select")
+            if (ddledittesttype.SelectedValue != "Select")
             {
                 if (rblEditUnit.SelectedValue != string.Empty)
                 {
@@ -930,7 +930,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     dbobj.dbManager.AddParameters(4, "@ParaDescription", txtUpdateDesc.Text, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(5, "@TestTypeID", Convert.ToInt32(ddledittesttype.SelectedValue), ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(6, "@Unit", Convert.ToInt32(rblEditUnit.SelectedValue), ParameterDirection.Input);
-                    dbobj.dbManager.AddParameters(7, "@ParaDataType", Convert.ToString(ddleditdatatype.SelectedValue), ParameterDirection.Input);
+                    dbobj.dbManager.AddParameters(7, "@ParaDataType", ddleditdatatype.SelectedValue, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(8, "@SetAsDefault", Default, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(9, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
                     dbobj.dbManager.AddParameters(10, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
@@ -947,8 +947,8 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                     dbobj.dbManager.AddParameters(3, "@ParaNomenclature", txtupdateParaNomenclature.Text, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(4, "@ParaDescription", txtUpdateDesc.Text, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(5, "@TestTypeID", Convert.ToInt32(ddledittesttype.SelectedValue), ParameterDirection.Input);
-                    dbobj.dbManager.AddParameters(6, "@Unit", Convert.ToInt32(0), ParameterDirection.Input);
-                    dbobj.dbManager.AddParameters(7, "@ParaDataType", Convert.ToString(ddleditdatatype.SelectedValue), ParameterDirection.Input);
+                    dbobj.dbManager.AddParameters(6, "@Unit", 0, ParameterDirection.Input);
+                    dbobj.dbManager.AddParameters(7, "@ParaDataType", ddleditdatatype.SelectedValue, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(8, "@SetAsDefault", Default, ParameterDirection.Input);
                     dbobj.dbManager.AddParameters(9, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
                     dbobj.dbManager.AddParameters(10, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
@@ -962,13 +962,13 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                 if (dbobj.dbManager.Parameters[9].Value.ToString().Trim() == "1")
                 {
 
-                    if (Convert.ToString(dbobj.dbManager.Parameters[10].Value.ToString().Trim()) != "")
+                    if (dbobj.dbManager.Parameters[10].Value.ToString().Trim() != "")
                     {
 
-                        newParaID = Convert.ToInt32(Convert.ToString(dbobj.dbManager.Parameters[10].Value.ToString().Trim()));
+                        newParaID = Convert.ToInt32(dbobj.dbManager.Parameters[10].Value.ToString().Trim());
                     }
 
-                    if (Convert.ToString(dbobj.dbManager.Parameters[11].Value.ToString().Trim()) != "")
+                    if (dbobj.dbManager.Parameters[11].Value.ToString().Trim() != "")
                     {
 
                         strTableName = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
