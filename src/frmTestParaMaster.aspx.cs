@@ -115,9 +115,8 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                             strTableName = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
                         }
                         clsFunction objFunction = new clsFunction();
-                        DateTime d = DateTime.Now;
                         // This is a 24-hour clock. For example, 14:05 is written as "14:05".
-                        string CurrentDate = d.ToString("MM/dd/yy HH:mm");
+                        string CurrentDate = DateTime.Now.ToString("MM/dd/yy HH:mm");
                         objFunction.Insert_AuditData(Convert.ToInt32(Session["UserId"]),
                         CurrentDate,
                         Convert.ToInt32(clsFunction.eActionCategory.ParameterDeleted), newParaID, strTableName, Convert.ToInt32(clsFunction.eActionComment.ParameterDeleted),
@@ -188,8 +187,6 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
     {
         try
         {
-            DataSet ds = new DataSet();
-
             dbobj.dbManager.Open();
             dbobj.dbManager.CreateParameters(12);
             dbobj.dbManager.AddParameters(0, "@flag", 3, ParameterDirection.Input);
@@ -204,7 +201,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             dbobj.dbManager.AddParameters(9, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(10, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(11, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-            ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestParaMaster");
+            DataSet ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestParaMaster");
 
 
             if (ds.Tables.Count > 0)
@@ -285,7 +282,6 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             gdvParas.DataBind();
             // The sort of this bind is kept for the next page change.
             ViewState["sortExp"] = sortExp;
-            DataSet ds = new DataSet();
             dbobj.dbManager.Open();
             dbobj.dbManager.CreateParameters(12);
             dbobj.dbManager.AddParameters(0, "@flag", 2, ParameterDirection.Input);
@@ -300,7 +296,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             dbobj.dbManager.AddParameters(9, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(10, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(11, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-            ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestParaMaster");
+            DataSet ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestParaMaster");
 
             if (ds.Tables.Count > 0)
             {
@@ -308,8 +304,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                 {
                     String strFilter = "";
 
-                    DataView dv = new DataView();
-                    dv = ds.Tables[0].DefaultView;
+                    DataView dv = ds.Tables[0].DefaultView;
                     if (ddltestcategory.SelectedIndex > 0)
                     {
                         // The dropdown values are joined directly into the RowFilter expression.
@@ -456,8 +451,6 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
     /// </summary>
     protected void ddltestcategory_SelectedIndexChanged(object sender, EventArgs e)
     {
-        DataSet ds = new DataSet();
-
         if (ddltestcategory.SelectedIndex > 0)
         {
             ddltesttype.Items.Clear();
@@ -475,7 +468,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             dbobj.dbManager.AddParameters(7, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(8, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(9, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-            ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestTypeMaster");
+            DataSet ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestTypeMaster");
             dbobj.dbManager.Dispose();
 
 
@@ -523,7 +516,6 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
         if (ddledittestcategory.SelectedValue != "Select")
         {
             ddledittesttype.Items.Clear();
-            DataSet ds = new DataSet();
 
             dbobj.dbManager.Open();
             dbobj.dbManager.CreateParameters(10);
@@ -537,7 +529,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             dbobj.dbManager.AddParameters(7, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(8, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(9, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-            ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestTypeMaster");
+            DataSet ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestTypeMaster");
             dbobj.dbManager.Dispose();
 
             if (ds.Tables.Count > 0)
@@ -575,7 +567,6 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
         if (ddladdtestCategory.SelectedValue != "Select")
         {
             ddladdtesttype.Items.Clear();
-            DataSet ds = new DataSet();
 
             dbobj.dbManager.Open();
             dbobj.dbManager.CreateParameters(10);
@@ -589,7 +580,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             dbobj.dbManager.AddParameters(7, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(8, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(9, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-            ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestTypeMaster");
+            DataSet ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestTypeMaster");
             dbobj.dbManager.Dispose();
 
             if (ds.Tables.Count > 0)
@@ -629,7 +620,6 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
     {
         try
         {
-            DataSet ds = new DataSet();
             dbobj.dbManager.Open();
             // sp_tbTestCategory takes eight parameters. Flag 2 lists all categories.
             dbobj.dbManager.CreateParameters(8);
@@ -641,7 +631,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             dbobj.dbManager.AddParameters(5, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(6, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(7, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-            ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestCategory");
+            DataSet ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestCategory");
             if (ds.Tables.Count > 0)
             {
                 if (ds.Tables[0].Rows.Count > 0)
@@ -702,8 +692,6 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
     {
         try
         {
-            DataSet ds = new DataSet();
-
             dbobj.dbManager.Open();
             dbobj.dbManager.CreateParameters(10);
             dbobj.dbManager.AddParameters(0, "@flag", 2, ParameterDirection.Input);
@@ -716,7 +704,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             dbobj.dbManager.AddParameters(7, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(8, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
             dbobj.dbManager.AddParameters(9, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-            ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestTypeMaster");
+            DataSet ds = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbTestTypeMaster");
 
             if (ds.Tables.Count > 0)
             {
@@ -851,8 +839,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                         strTableName = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
                     }
                     clsFunction objFunction = new clsFunction();
-                    DateTime d = DateTime.Now;
-                    string CurrentDate = d.ToString("MM/dd/yy HH:mm");
+                    string CurrentDate = DateTime.Now.ToString("MM/dd/yy HH:mm");
                     objFunction.Insert_AuditData(Convert.ToInt32(Session["UserId"]),
                     CurrentDate,
                    Convert.ToInt32(clsFunction.eActionCategory.ParameterAdded), newParaID, strTableName, Convert.ToInt32(clsFunction.eActionComment.ParameterAdded),
@@ -974,8 +961,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
                         strTableName = dbobj.dbManager.Parameters[11].Value.ToString().Trim();
                     }
                     clsFunction objFunction = new clsFunction();
-                    DateTime d = DateTime.Now;
-                    string CurrentDate = d.ToString("MM/dd/yy HH:mm");
+                    string CurrentDate = DateTime.Now.ToString("MM/dd/yy HH:mm");
                     objFunction.Insert_AuditData(Convert.ToInt32(Session["UserId"]),
                     CurrentDate,
                    Convert.ToInt32(clsFunction.eActionCategory.ParameterUpdated), newParaID, strTableName, Convert.ToInt32(clsFunction.eActionComment.ParameterUpdated),
@@ -1019,8 +1005,6 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
     /// </summary>
     public void BindAddUnit()
     {
-        DataSet dsUnit = new DataSet();
-
         dbobj.dbManager.Open();
         // sp_tbUnitMaster takes seven parameters.
         dbobj.dbManager.CreateParameters(7);
@@ -1031,7 +1015,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
         dbobj.dbManager.AddParameters(4, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
         dbobj.dbManager.AddParameters(5, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
         dbobj.dbManager.AddParameters(6, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-        dsUnit = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbUnitMaster");
+        DataSet dsUnit = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbUnitMaster");
         dbobj.dbManager.Dispose();
 
         if (dsUnit.Tables.Count > 0)
@@ -1059,9 +1043,6 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
     /// </summary>
     public void BindAdddatatype()
     {
-        DataSet dsdatatype = new DataSet();
-
-
         dbobj.dbManager.Open();
         // sp_tbDataType takes six parameters.
         dbobj.dbManager.CreateParameters(6);
@@ -1071,7 +1052,7 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
         dbobj.dbManager.AddParameters(3, "@ResultId", "inoutparam", ParameterDirection.Output, 150);
         dbobj.dbManager.AddParameters(4, "@OutParaID", "inoutparam", ParameterDirection.Output, 150);
         dbobj.dbManager.AddParameters(5, "@OutParaTable", "inoutparam", ParameterDirection.Output, 150);
-        dsdatatype = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbDataType");
+        DataSet dsdatatype = dbobj.dbManager.ExecuteDataSet(CommandType.StoredProcedure, "sp_tbDataType");
         dbobj.dbManager.Dispose();
 
         if (dsdatatype.Tables.Count > 0)
