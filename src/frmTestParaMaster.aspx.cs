@@ -208,8 +208,8 @@ public partial class MasterForms_frmTestParaMaster : System.Web.UI.Page
             {
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    // Setting SelectedValue to a value the dropdown does not contain throws. That
-                    // exception ends the copy at this field, and the catch below hides it.
+                    // Under Mono, setting SelectedValue to a value the dropdown does not contain
+                    // does not throw: the dropdown keeps its earlier selection.
                     ddledittestcategory.SelectedValue = Convert.ToString(ds.Tables[0].Rows[0]["TestCatID"]);
                     // An earlier category change may have narrowed the type list to another
                     // category, so it is refilled with this category's types first.
